@@ -45,7 +45,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetContains)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion
@@ -70,7 +70,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetContainById)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion
@@ -98,7 +98,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetContainByDate)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion
@@ -127,7 +127,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetContainByDateAndItemId)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion
@@ -155,7 +155,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetContainSpecific)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion
@@ -182,7 +182,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetContainSpecificOnlyByItemId)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion

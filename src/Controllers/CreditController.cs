@@ -46,7 +46,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetCredits)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion
@@ -72,7 +72,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetCreditById)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion
@@ -98,7 +98,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetCreditByVoucherId)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion
@@ -125,7 +125,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, $"Something Went Wrong in the {nameof(GetCreditByCustomerId)}");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
         #endregion

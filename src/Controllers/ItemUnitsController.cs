@@ -41,7 +41,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Something Went Wrong in the GetItemUnits");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
 
@@ -60,7 +60,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Something Went Wrong in the GetItemUnit");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
 
@@ -79,7 +79,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Something Went Wrong in the GetItemUnitsByItemId");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
 
@@ -98,7 +98,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Something Went Wrong in the GetItemUnitsByUnitId");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
 
@@ -117,7 +117,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Something Went Wrong in the GetItemUnitJoin");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
 
@@ -169,7 +169,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
 
             try
             {
-                var itemUnit = await _unitOfWork.ItemUnits.Get(q => q.ItemId == itemUnitDTO.ItemId & q.UnitId == itemUnitDTO.UnitId);
+                var itemUnit = await _unitOfWork.ItemUnits.Get(q => q.ItemId == ItemId & q.UnitId == UnitId);
                 if (itemUnit == null)
                 {
                     _logger.LogError("Invalid PUT attempt in UpdateItemUnit");

@@ -43,7 +43,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Something Went Wrong in the GetNotifies");
-                return StatusCode(500, ex);
+                return StatusCode(500, "Internal Server Error. Please Try Again Later.");
             }
         }
 

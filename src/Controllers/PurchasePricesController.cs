@@ -204,7 +204,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
 
             try
             {
-                var purchasePrice = await _unitOfWork.PurchasePrices.Get(q => q.ItemId == purchasePriceDTO.ItemId & q.UnitId == purchasePriceDTO.UnitId);
+                var purchasePrice = await _unitOfWork.PurchasePrices.Get(q => q.ItemId == ItemId & q.UnitId == UnitId);
                 if (purchasePrice == null)
                 {
                     _logger.LogError($"Invalid PUT attempt in {nameof(UpdatePurchasePrice)}");

@@ -366,6 +366,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
 
         [HttpGet("{id:int}", Name = "GetSaleInvoiceById")]
         [ProducesResponseType(200)]
+        [ProducesResponseType(404)]
         [ProducesResponseType(500)]
         public async Task<IActionResult> GetSaleInvoiceById(int id)
         {
@@ -373,6 +374,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
             try
             {
                 var saleInvoice = await _unitOfWork.SaleInvoices.Get(q => q.Id == id);
+                if (saleInvoice == null)
+                {
+                    return NotFound();
+                }
                 var result = _mapper.Map<SaleInvoiceDTO>(saleInvoice);
                 return Ok(result);
             }

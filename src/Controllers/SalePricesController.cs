@@ -175,7 +175,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
 
             try
             {
-                var salePrice = await _unitOfWork.SalePrices.Get(q => q.ItemId == salePriceDTO.ItemId & q.UnitId == salePriceDTO.UnitId);
+                var salePrice = await _unitOfWork.SalePrices.Get(q => q.ItemId == ItemId & q.UnitId == UnitId);
 
                 if (salePrice == null)
                 {

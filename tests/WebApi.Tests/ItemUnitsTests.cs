@@ -36,6 +36,8 @@ namespace WebApi.Tests
             Assert.Equal(("Item 1", "Unit 2"), (join.Items.ItemName, join.Units.UnitName));
 
             Assert.Equal(204, await client.Send(HttpMethod.Put, "api/ItemUnits?ItemId=1&UnitId=2", new { ItemId = 1, UnitId = 2 }));
+            // The link the query names is the one looked up, not the body's.
+            Assert.Equal(400, await client.Send(HttpMethod.Put, "api/ItemUnits?ItemId=2&UnitId=1", new { ItemId = 1, UnitId = 1 }));
             Assert.Equal(204, await client.Send(HttpMethod.Delete, "api/ItemUnits?ItemId=2&UnitId=2"));
             Assert.Equal(204, await client.Send(HttpMethod.Delete, "api/ItemUnits/DeleteByOnlyItemId?ItemId=1"));
             Assert.Empty(await client.Get<List<ItemUnitDTO>>("api/ItemUnits"));

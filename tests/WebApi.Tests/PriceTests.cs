@@ -48,6 +48,9 @@ namespace WebApi.Tests
 
             Assert.Equal(204, await client.Send(HttpMethod.Put, $"{route}?ItemId=1&UnitId=1", Body("2021-11-01", 11, 1)));
             Assert.Equal(11f, (await client.Get<JsonElement>($"{route}/{firstId}")).GetProperty(amount).GetSingle());
+            // The row the query names is the one updated, not the body's.
+            Assert.Equal(204, await client.Send(HttpMethod.Put, $"{route}?ItemId=1&UnitId=1", Body("2021-11-01", 12, 2)));
+            Assert.Equal(12f, (await client.Get<JsonElement>($"{route}/{firstId}")).GetProperty(amount).GetSingle());
 
             Assert.Equal(204, await client.Send(HttpMethod.Delete, $"{route}/{firstId}"));
             Assert.Equal(204, await client.Send(HttpMethod.Delete, $"{route}/DeleteByItemUnit?itemId=2&unitId=2"));
