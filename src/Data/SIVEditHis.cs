@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
+using Microsoft.EntityFrameworkCore;
 
 namespace Shopfy_for_U_Lorvedex_Web_API.Data
 {
@@ -45,9 +46,13 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Data
         public int EditTimes { get; set; }
         [Required]
         public int PurchasesPriceId { get; set; }
+        [ForeignKey(nameof(PurchasesPriceId))]
+        [DeleteBehavior(DeleteBehavior.Restrict)]
         public PurchasePrice PurchasePrices { get; set; }
         [Required]
         public int SalesPriceId { get; set; }
+        [ForeignKey(nameof(SalesPriceId))]
+        [DeleteBehavior(DeleteBehavior.Restrict)]
         public SalePrice SalePrices { get; set; }
         /// <summary>
         /// A plain key with no navigation or foreign key, as on SaleInvoice.

@@ -283,9 +283,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Migrations
                     TotalSales = table.Column<float>(type: "float", nullable: false),
                     SalesStatus = table.Column<string>(type: "TEXT", maxLength: 20, nullable: false),
                     PurchasesPriceId = table.Column<int>(type: "INTEGER", nullable: false),
-                    PurchasePricesId = table.Column<int>(type: "INTEGER", nullable: true),
                     SalesPriceId = table.Column<int>(type: "INTEGER", nullable: false),
-                    SalePricesId = table.Column<int>(type: "INTEGER", nullable: true),
                     ContainId = table.Column<int>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -304,15 +302,17 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Migrations
                         principalColumn: "Id",
                         onDelete: ReferentialAction.Cascade);
                     table.ForeignKey(
-                        name: "FK_SaleInvoices_PurchasePrices_PurchasePricesId",
-                        column: x => x.PurchasePricesId,
+                        name: "FK_SaleInvoices_PurchasePrices_PurchasesPriceId",
+                        column: x => x.PurchasesPriceId,
                         principalTable: "PurchasePrices",
-                        principalColumn: "Id");
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
                     table.ForeignKey(
-                        name: "FK_SaleInvoices_SalePrices_SalePricesId",
-                        column: x => x.SalePricesId,
+                        name: "FK_SaleInvoices_SalePrices_SalesPriceId",
+                        column: x => x.SalesPriceId,
                         principalTable: "SalePrices",
-                        principalColumn: "Id");
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
                     table.ForeignKey(
                         name: "FK_SaleInvoices_Units_UnitId",
                         column: x => x.UnitId,
@@ -337,9 +337,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Migrations
                     Status = table.Column<string>(type: "TEXT", maxLength: 20, nullable: false),
                     EditTimes = table.Column<int>(type: "INTEGER", nullable: false),
                     PurchasesPriceId = table.Column<int>(type: "INTEGER", nullable: false),
-                    PurchasePricesId = table.Column<int>(type: "INTEGER", nullable: true),
                     SalesPriceId = table.Column<int>(type: "INTEGER", nullable: false),
-                    SalePricesId = table.Column<int>(type: "INTEGER", nullable: true),
                     ContainId = table.Column<int>(type: "INTEGER", nullable: false)
                 },
                 constraints: table =>
@@ -358,15 +356,17 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Migrations
                         principalColumn: "Id",
                         onDelete: ReferentialAction.Cascade);
                     table.ForeignKey(
-                        name: "FK_SIVEditHiss_PurchasePrices_PurchasePricesId",
-                        column: x => x.PurchasePricesId,
+                        name: "FK_SIVEditHiss_PurchasePrices_PurchasesPriceId",
+                        column: x => x.PurchasesPriceId,
                         principalTable: "PurchasePrices",
-                        principalColumn: "Id");
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
                     table.ForeignKey(
-                        name: "FK_SIVEditHiss_SalePrices_SalePricesId",
-                        column: x => x.SalePricesId,
+                        name: "FK_SIVEditHiss_SalePrices_SalesPriceId",
+                        column: x => x.SalesPriceId,
                         principalTable: "SalePrices",
-                        principalColumn: "Id");
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
                     table.ForeignKey(
                         name: "FK_SIVEditHiss_Units_UnitId",
                         column: x => x.UnitId,
@@ -441,14 +441,14 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Migrations
                 column: "ItemId");
 
             migrationBuilder.CreateIndex(
-                name: "IX_SaleInvoices_PurchasePricesId",
+                name: "IX_SaleInvoices_PurchasesPriceId",
                 table: "SaleInvoices",
-                column: "PurchasePricesId");
+                column: "PurchasesPriceId");
 
             migrationBuilder.CreateIndex(
-                name: "IX_SaleInvoices_SalePricesId",
+                name: "IX_SaleInvoices_SalesPriceId",
                 table: "SaleInvoices",
-                column: "SalePricesId");
+                column: "SalesPriceId");
 
             migrationBuilder.CreateIndex(
                 name: "IX_SaleInvoices_UnitId",
@@ -476,14 +476,14 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Migrations
                 column: "ItemId");
 
             migrationBuilder.CreateIndex(
-                name: "IX_SIVEditHiss_PurchasePricesId",
+                name: "IX_SIVEditHiss_PurchasesPriceId",
                 table: "SIVEditHiss",
-                column: "PurchasePricesId");
+                column: "PurchasesPriceId");
 
             migrationBuilder.CreateIndex(
-                name: "IX_SIVEditHiss_SalePricesId",
+                name: "IX_SIVEditHiss_SalesPriceId",
                 table: "SIVEditHiss",
-                column: "SalePricesId");
+                column: "SalesPriceId");
 
             migrationBuilder.CreateIndex(
                 name: "IX_SIVEditHiss_UnitId",

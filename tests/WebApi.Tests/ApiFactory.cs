@@ -36,18 +36,24 @@ namespace WebApi.Tests
         }
 
         /// <summary>
-        /// Adds count items, units and customers (ids 1 to count), once a database.
+        /// Adds count items, units and customers (ids 1 to count), once a database; with prices,
+        /// also a purchase and a sale price for each item in its own unit (ids 1 to count).
         /// </summary>
-        public void SeedMasterRows(int count)
+        public void SeedMasterRows(int count, bool prices = false)
         {
             WithDb(db =>
             {
                 if (db.Items.Any()) return;
                 for (var i = 1; i <= count; i++)
                 {
-                    db.Items.Add(new Item { ItemName = $"Item {i}" });
-                    db.Units.Add(new Unit { UnitName = $"Unit {i}" });
+                    var item = new Item { ItemName = $"Item {i}" };
+                    var unit = new Unit { UnitName = $"Unit {i}" };
+                    db.Items.Add(item);
+                    db.Units.Add(unit);
                     db.Customers.Add(new Customer { CustomerName = $"Customer {i}" });
+                    if (!prices) continue;
+                    db.PurchasePrices.Add(new PurchasePrice { Date = new DateTime(2021, 11, 1), PurchasePriceAmount = 8, Items = item, Units = unit });
+                    db.SalePrices.Add(new SalePrice { Date = new DateTime(2021, 11, 1), SalePriceAmount = 10, Items = item, Units = unit });
                 }
                 db.SaveChanges();
             });

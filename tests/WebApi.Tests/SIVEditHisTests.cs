@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
 using Shopfy_for_U_Lorvedex_Web_API.Models;
 using Xunit;
 
@@ -14,7 +15,7 @@ namespace WebApi.Tests
         public SIVEditHisTests(ApiFactory api)
         {
             _api = api;
-            _api.SeedMasterRows(2);
+            _api.SeedMasterRows(2, prices: true);
         }
 
         private static Dictionary<string, object> Copy(string date, string voucher, int editTimes) => new()
@@ -35,6 +36,9 @@ namespace WebApi.Tests
             var noStatus = Copy("2021-11-02", "V3", 1);
             noStatus.Remove("Status");
             Assert.Equal(400, await client.Send(HttpMethod.Post, "api/SIVEditHis", noStatus));
+            // The price keys are the copies' links to their price rows.
+            _api.WithDb(db => Assert.All(db.SIVEditHiss.Include(c => c.PurchasePrices).Include(c => c.SalePrices),
+                c => Assert.Equal((8f, 10f), (c.PurchasePrices.PurchasePriceAmount, c.SalePrices.SalePriceAmount))));
 
             var all = await client.Get<List<SIVEditHisDTO>>("api/SIVEditHis");
             Assert.Equal(new[] { "V1", "V2" }, Vouchers(all));

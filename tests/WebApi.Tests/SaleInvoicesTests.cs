@@ -3,6 +3,7 @@ using System.Linq;
 using System.Numerics;
 using System.Net.Http;
 using System.Threading.Tasks;
+using Microsoft.EntityFrameworkCore;
 using Shopfy_for_U_Lorvedex_Web_API.Models;
 using Xunit;
 
@@ -15,7 +16,7 @@ namespace WebApi.Tests
         public SaleInvoicesTests(ApiFactory api)
         {
             _api = api;
-            _api.SeedMasterRows(2);
+            _api.SeedMasterRows(2, prices: true);
         }
 
         internal static object Line(string date, string voucher, int customer, int item, string status) => new
@@ -34,6 +35,9 @@ namespace WebApi.Tests
             Assert.Equal(201, await client.Send(HttpMethod.Post, "api/SaleInvoices", Line("2021-11-02", "V002", 2, 2, "Credit")));
             Assert.Equal(201, await client.Send(HttpMethod.Post, "api/SaleInvoices", Line("2021-11-03", "V003", 1, 2, "Paid")));
             Assert.Equal(400, await client.Send(HttpMethod.Post, "api/SaleInvoices", Line("2021-11-03", null, 1, 2, "Paid")));
+            // The price keys are the lines' links to their price rows.
+            _api.WithDb(db => Assert.All(db.SaleInvoices.Include(l => l.PurchasePrices).Include(l => l.SalePrices),
+                l => Assert.Equal((8f, 10f), (l.PurchasePrices.PurchasePriceAmount, l.SalePrices.SalePriceAmount))));
 
             var all = await client.Get<List<SaleInvoiceDTO>>("api/SaleInvoices");
             Assert.Equal(new[] { "V001", "V002", "V003" }, Vouchers(all));
@@ -59,7 +63,7 @@ namespace WebApi.Tests
         public SaleInvoiceFilterTests(ApiFactory api)
         {
             _api = api;
-            _api.SeedMasterRows(2);
+            _api.SeedMasterRows(2, prices: true);
         }
 
         [Fact]
