@@ -75,8 +75,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                IList<PurchasePrice> purchasePrice = null;
-                purchasePrice = await _unitOfWork.PurchasePrices.GetAll(q=> q.Date >= input.from_date && q.Date < input.to_date, q=> q.OrderBy(i => i.Id));
+                var purchasePrice = await _unitOfWork.PurchasePrices.GetAll(q=> q.Date >= input.from_date && q.Date < input.to_date, q=> q.OrderBy(i => i.Id));
                 
                 var result = _mapper.Map<IList<PurchasePriceDTO>>(purchasePrice);
                 return Ok(result);
@@ -96,8 +95,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                IList<PurchasePrice> purchasePrice = null;
-                purchasePrice = await _unitOfWork.PurchasePrices.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date && q.ItemId == itemId, q => q.OrderBy(i => i.Id));
+                var purchasePrice = await _unitOfWork.PurchasePrices.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date && q.ItemId == itemId, q => q.OrderBy(i => i.Id));
 
                 var result = _mapper.Map<IList<PurchasePriceDTO>>(purchasePrice);
                 return Ok(result);

@@ -34,8 +34,8 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                var SalePrices = await _unitOfWork.SalePrices.GetAll();
-                var results = _mapper.Map<IList<SalePriceDTO>>(SalePrices);
+                var salePrices = await _unitOfWork.SalePrices.GetAll();
+                var results = _mapper.Map<IList<SalePriceDTO>>(salePrices);
                 return Ok(results);
             }
             catch (Exception ex)
@@ -51,8 +51,8 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                var SalePrice = await _unitOfWork.SalePrices.Get(q => q.Id == id);
-                var result = _mapper.Map<SalePriceDTO>(SalePrice);
+                var salePrice = await _unitOfWork.SalePrices.Get(q => q.Id == id);
+                var result = _mapper.Map<SalePriceDTO>(salePrice);
                 return Ok(result);
             }
             catch (Exception ex)
@@ -68,10 +68,9 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                IList<SalePrice> SalePrices = null;
-                SalePrices = await _unitOfWork.SalePrices.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date, q => q.OrderBy(i => i.Id));
+                var salePrices = await _unitOfWork.SalePrices.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date, q => q.OrderBy(i => i.Id));
 
-                var results = _mapper.Map<IList<SalePriceDTO>>(SalePrices);
+                var results = _mapper.Map<IList<SalePriceDTO>>(salePrices);
                 return Ok(results);
             }
             catch (Exception ex)
@@ -88,10 +87,9 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                IList<SalePrice> SalePrices = null;
-                SalePrices = await _unitOfWork.SalePrices.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date && q.ItemId == itemId, q => q.OrderBy(i => i.Id));
+                var salePrices = await _unitOfWork.SalePrices.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date && q.ItemId == itemId, q => q.OrderBy(i => i.Id));
 
-                var results = _mapper.Map<IList<SalePriceDTO>>(SalePrices);
+                var results = _mapper.Map<IList<SalePriceDTO>>(salePrices);
                 return Ok(results);
             }
             catch (Exception ex)
@@ -107,8 +105,8 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                var SalePrice = await _unitOfWork.SalePrices.GetAll(q => q.ItemId == itemId & q.UnitId == unitId);
-                var result = _mapper.Map<IList<SalePriceDTO>>(SalePrice);
+                var salePrice = await _unitOfWork.SalePrices.GetAll(q => q.ItemId == itemId & q.UnitId == unitId);
+                var result = _mapper.Map<IList<SalePriceDTO>>(salePrice);
                 return Ok(result);
             }
             catch (Exception ex)
@@ -124,8 +122,8 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                var SalePrice = await _unitOfWork.SalePrices.GetAll(q => q.ItemId == itemId);
-                var result = _mapper.Map<IList<SalePriceDTO>>(SalePrice);
+                var salePrice = await _unitOfWork.SalePrices.GetAll(q => q.ItemId == itemId);
+                var result = _mapper.Map<IList<SalePriceDTO>>(salePrice);
                 return Ok(result);
             }
             catch (Exception ex)
