@@ -73,10 +73,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                IList<SIVEditHis> sivEditHis = null;
-
-                var sivEdit = await _unitOfWork.SIVEditHiss.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date && q.VoucherId == voucher_no, q => q.OrderBy(i => i.VoucherId));
-                sivEditHis = sivEdit;
+                var sivEditHis = await _unitOfWork.SIVEditHiss.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date && q.VoucherId == voucher_no, q => q.OrderBy(i => i.VoucherId));
 
                 var siViewDTO = _mapper.Map<IList<SIVEditHisDTO>>(sivEditHis);
                 return Ok(siViewDTO);
@@ -95,10 +92,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                IList<SIVEditHis> sivEditHis = null;
-
-                var sivEdit = await _unitOfWork.SIVEditHiss.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date, q => q.OrderBy(i => i.VoucherId));
-                sivEditHis = sivEdit;
+                var sivEditHis = await _unitOfWork.SIVEditHiss.GetAll(q => q.Date >= input.from_date && q.Date < input.to_date, q => q.OrderBy(i => i.VoucherId));
 
                 var siViewDTO = _mapper.Map<IList<SIVEditHisDTO>>(sivEditHis);
                 return Ok(siViewDTO);
@@ -117,10 +111,7 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                IList<SIVEditHis> sivEditHis = null;
-
-                var sivEdit = await _unitOfWork.SIVEditHiss.GetAll(q => q.VoucherId == voucher_no.VoucherId, q => q.OrderBy(i => i.VoucherId));
-                sivEditHis = sivEdit;
+                var sivEditHis = await _unitOfWork.SIVEditHiss.GetAll(q => q.VoucherId == voucher_no.VoucherId, q => q.OrderBy(i => i.VoucherId));
 
                 var siViewDTO = _mapper.Map<IList<SIVEditHisDTO>>(sivEditHis);
                 return Ok(siViewDTO);
@@ -139,13 +130,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
         {
             try
             {
-                IList<SIVEditHis> sivEditHis = null;
-
-                var sivEdit = await _unitOfWork.SIVEditHiss.GetAll(q => q.Date == siv_edit_his.Date && 
+                var sivEditHis = await _unitOfWork.SIVEditHiss.GetAll(q => q.Date == siv_edit_his.Date && 
                 q.VoucherId == siv_edit_his.VoucherId && q.CustomerId == siv_edit_his.CustomerId && q.ItemId == siv_edit_his.ItemId
                 && q.UnitId == siv_edit_his.UnitId && q.Qty == siv_edit_his.Qty && q.TotalSales == siv_edit_his.TotalSales && q.Status == siv_edit_his.Status
                 && q.EditTimes == siv_edit_his.EditTimes && q.PurchasesPriceId == siv_edit_his.PurchasesPriceId && q.SalesPriceId == siv_edit_his.SalesPriceId, q => q.OrderBy(i => i.VoucherId));
-                sivEditHis = sivEdit;
 
                 var siViewDTO = _mapper.Map<IList<SIVEditHisDTO>>(sivEditHis);
                 return Ok(siViewDTO);
@@ -171,11 +159,11 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
 
             try
             {
-                var saleInvoice = _mapper.Map<SIVEditHis>(saleInvoiceDTO);
-                await _unitOfWork.SIVEditHiss.Insert(saleInvoice);
+                var sivEditHis = _mapper.Map<SIVEditHis>(saleInvoiceDTO);
+                await _unitOfWork.SIVEditHiss.Insert(sivEditHis);
                 await _unitOfWork.Save();
 
-                return CreatedAtRoute("GetSIVEditHisById", new { id = saleInvoice.Id }, saleInvoice);
+                return CreatedAtRoute("GetSIVEditHisById", new { id = sivEditHis.Id }, sivEditHis);
             }
             catch (Exception e)
             {
