@@ -67,10 +67,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status == null || input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date ,q=>q.OrderBy(i=>i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -81,10 +81,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status != null || !input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.SalesStatus == input.status, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -95,10 +95,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status == null || input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.CustomerId == input.customer_id, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -109,10 +109,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status != null || !input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.CustomerId == input.customer_id && q.SalesStatus == input.status, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -123,10 +123,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status == null || input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.ItemId == input.item_id, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -137,10 +137,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status != null || !input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.ItemId == input.item_id && q.SalesStatus == input.status, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -151,10 +151,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status == null || input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.ItemId == input.item_id && q.CustomerId == input.customer_id, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -165,10 +165,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status != null || !input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.ItemId == input.item_id && q.CustomerId == input.customer_id && q.SalesStatus == input.status, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -179,10 +179,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status == null || input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.VoucherId == input.voucher_id, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -193,10 +193,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status != null || !input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.VoucherId == input.voucher_id && q.SalesStatus == input.status, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -207,10 +207,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status == null || input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.VoucherId == input.voucher_id && q.CustomerId == input.customer_id, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -221,10 +221,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status != null || !input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.VoucherId == input.voucher_id && q.CustomerId == input.customer_id && q.SalesStatus == input.status, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -235,10 +235,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status == null || input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.VoucherId == input.voucher_id && q.ItemId == input.item_id, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -249,10 +249,10 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status != null || !input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.VoucherId == input.voucher_id && q.ItemId == input.item_id && q.SalesStatus == input.status, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
@@ -263,19 +263,19 @@ namespace Shopfy_for_U_Lorvedex_Web_API.Controllers
                     {
                         if (input.status == null || input.status.Equals(""))
                         {
-                            var result_1 = await _unitOfWork.SaleInvoices.GetAll(
+                            var filteredSaleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                            q => q.Date >= input.from_date && q.Date <= input.to_date && q.VoucherId == input.voucher_id && q.ItemId == input.item_id && q.CustomerId == input.customer_id, q => q.OrderBy(i => i.VoucherId));
-                            var result__ = _mapper.Map<IList<SaleInvoiceDTO>>(result_1);
-                            return Ok(result__);
+                            var filteredResult = _mapper.Map<IList<SaleInvoiceDTO>>(filteredSaleInvoices);
+                            return Ok(filteredResult);
                         }
                     }
                 }
 
-                var result = await _unitOfWork.SaleInvoices.GetAll(
+                var saleInvoices = await _unitOfWork.SaleInvoices.GetAll(
                     q => q.Date >= input.from_date && q.Date <= input.to_date && q.VoucherId == input.voucher_id
                     && q.ItemId == input.item_id && q.CustomerId == input.customer_id && q.SalesStatus == input.status, q => q.OrderBy(i => i.VoucherId));
-                var result_ = _mapper.Map<IList<SaleInvoiceDTO>>(result);
-                return Ok(result_);
+                var result = _mapper.Map<IList<SaleInvoiceDTO>>(saleInvoices);
+                return Ok(result);
             }
             catch (Exception ex)
             {
